@@ -1,0 +1,100 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using IO.Swagger.Api;
+using IO.Swagger.Client;
+
+namespace AppComptable
+{
+    /// <summary>
+    /// Logique d'interaction pour Se_connecter.xaml
+    /// </summary>
+    public partial class Se_connecter : Window
+    {
+        private ComptableApi apiInstance;
+        private bool modif = true;
+
+        public Se_connecter()
+        {
+            Configuration.Default.Username = "api_user";
+            Configuration.Default.Password = "<password>";
+            Configuration.Default.BasePath = "http://203.0.113.10:8080/";
+            apiInstance = new ComptableApi();
+
+            InitializeComponent();
+        }
+
+        private void Window_KeyDown(object sender, KeyEventArgs e)
+        {
+            Button_Click(sender, e);
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            //Si aucun login/mdp, message d'erreur
+            if (txt_login.Text == "")
+            {
+                if (pawd_mdp.Password == "")
+                {
+                    lbl_login.Foreground = Brushes.Red;
+                    lbl_mdp.Foreground = Brushes.Red;
+                }
+                else
+                {
+                    lbl_login.Foreground = Brushes.Red;
+                    lbl_mdp.Foreground = Brushes.Black;
+                }
+            }
+            else
+            {
+
+                if (pawd_mdp.Password == "")
+                {
+                    lbl_login.Foreground = Brushes.Black;
+                    lbl_mdp.Foreground = Brushes.Red;
+                }
+                else
+                {
+                    lbl_login.Foreground = Brushes.Black;
+                    lbl_mdp.Foreground = Brushes.Black;
+
+                    string test;
+
+                    //On verifie l'existence dans BD
+                    try
+                    {
+                        //si utilisateur existe, il ait un id.        
+                        test = apiInstance.GetByLoginComptable(txt_login.Text).ToString();
+                    }
+                    catch
+                    {
+                        //sinon on mets rien dans test.
+                        test = "";
+                    }
+
+                    //si utilisateur existe
+                    if (test != "")
+                    {
+
+                        IO.Swagger.Model.Comptable comptableM = apiInstance.GetByLoginComptable(txt_login.Text);
+
+                        //Si mot de passe correct, on ouvre la fenêtre principale
+                        if (pawd_mdp.Password == comptableM.Mdp)
+                        {
+                            MainWindow w = new MainWindow();
+                            w.Show();
+                            Close();
+                        }
+                        else
+
+                            //Si mauvais mot de passe, message d'erreur
+                            MessageBox.Show("Mot de passe incorrect !", "Erreur");
+                    }
+                    else
+                        MessageBox.Show("Pseudo non existant dans la base de données !", "Erreur");
+                }
+            }
+        }
+    }
+}
