@@ -108,7 +108,7 @@ namespace AppComptable
         {
             Configuration.Default.Username = "<API_USERNAME>";
             Configuration.Default.Password = "<API_PASSWORD>";
-            Configuration.Default.BasePath = "http://api-server.example:8080/";
+            Configuration.Default.BasePath = System.Configuration.ConfigurationManager.AppSettings["BasePath"];
             apiInstance = new JoueursApi();
             InitializeComponent();
             ClientVisible();

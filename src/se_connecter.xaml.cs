@@ -19,7 +19,7 @@ namespace AppComptable
         {
             Configuration.Default.Username = "api_user";
             Configuration.Default.Password = "<password>";
-            Configuration.Default.BasePath = "http://203.0.113.10:8080/";
+            Configuration.Default.BasePath = System.Configuration.ConfigurationManager.AppSettings["BasePath"];
             apiInstance = new ComptableApi();
 
             InitializeComponent();
