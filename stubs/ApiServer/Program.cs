@@ -20,8 +20,8 @@ JsonNode? Trouver(JsonArray liste, string champ, string valeur)
     return liste.FirstOrDefault(o => o![champ]?.ToString() == valeur);
 }
 
-// Répond le JSON de ce que lit la lecture, ou 404 s'il n'y a rien.
-IResult Lire(Func<JsonNode?> lecture, int statut = 200)
+// Répond le JSON de ce que donne la lecture, ou 404 s'il n'y a rien.
+IResult Repondre(Func<JsonNode?> lecture, int statut = 200)
 {
     lock (verrou)
     {
@@ -33,7 +33,7 @@ IResult Lire(Func<JsonNode?> lecture, int statut = 200)
 // Range l'objet reçu avec un nouvel id.
 IResult Ajouter(JsonArray liste, JsonObject corps)
 {
-    return Lire(() =>
+    return Repondre(() =>
     {
         corps["id"] = liste.Select(o => (int)o!["id"]!).DefaultIfEmpty(0).Max() + 1;
         liste.Add(corps);
@@ -41,14 +41,14 @@ IResult Ajouter(JsonArray liste, JsonObject corps)
     }, 201);
 }
 
-app.MapGet("/comptables/login/{login}", (string login) => Lire(() => Trouver(comptables, "login", login)));
+app.MapGet("/comptables/login/{login}", (string login) => Repondre(() => Trouver(comptables, "login", login)));
 
-app.MapGet("/joueurs", () => Lire(() => joueurs));
-app.MapGet("/joueurs/{id}", (string id) => Lire(() => Trouver(joueurs, "id", id)));
-app.MapGet("/joueurs/nom/{nom}", (string nom) => Lire(() => Trouver(joueurs, "nom", nom)));
+app.MapGet("/joueurs", () => Repondre(() => joueurs));
+app.MapGet("/joueurs/{id}", (string id) => Repondre(() => Trouver(joueurs, "id", id)));
+app.MapGet("/joueurs/nom/{nom}", (string nom) => Repondre(() => Trouver(joueurs, "nom", nom)));
 app.MapPost("/joueurs", (JsonObject corps) => Ajouter(joueurs, corps));
 // Ne change que les champs présents dans le corps : les autres gardent leur valeur.
-app.MapPut("/joueurs/{id}", (string id, JsonObject corps) => Lire(() =>
+app.MapPut("/joueurs/{id}", (string id, JsonObject corps) => Repondre(() =>
 {
     JsonNode? joueur = Trouver(joueurs, "id", id);
     if (joueur != null)
@@ -61,7 +61,7 @@ app.MapPut("/joueurs/{id}", (string id, JsonObject corps) => Lire(() =>
     return joueur;
 }));
 
-app.MapGet("/operations", () => Lire(() => operations));
+app.MapGet("/operations", () => Repondre(() => operations));
 app.MapPost("/operations", (JsonObject corps) => Ajouter(operations, corps));
 
 app.Run();
