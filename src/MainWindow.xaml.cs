@@ -133,6 +133,7 @@ namespace AppComptable
             catch (Exception e)
             {
                 System.Diagnostics.Debug.Print("Exception lors de GetJoueursCollection(): " + e.Message);
+                MessageBox.Show("Exception lors de GetJoueursCollection(): " + e.Message, "Erreur");
             }
         }
 
@@ -255,9 +256,15 @@ namespace AppComptable
         private void btn_Modifier_Click(object sender, RoutedEventArgs e)
         {
             Joueurs jou = new Joueurs();
-            string leJoueur = lst_Client.SelectedItem.ToString();
             try
             {
+                //Le client affiché est celui choisi dans la liste du panneau visible
+                ListBox laListe = lst_Client;
+                if (stPanel_ClientArchive.Visibility == Visibility.Visible)
+                    laListe = lst_ClientArchive;
+                else if (stPanel_Recherche.Visibility == Visibility.Visible)
+                    laListe = lst_RechercheClient;
+                string leJoueur = laListe.SelectedItem.ToString();
                 if (txt_Nom.Text == "" || txt_Prenom.Text == "" || txt_Pseudo.Text == "" || pawd_mdp.Password == "" || txt_Adresse.Text == "" || txt_Ville.Text == "" || txt_Portable.Text == "" || txt_Mail.Text == "" || dtPicker_DateNaissance.Text == "")
                 {
                     MettreEnRouge();
@@ -278,6 +285,13 @@ namespace AppComptable
                     DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
                     Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss);
                     jou = apiInstance.PutJoueursItem(id, leP);
+                    //Les listes montrent le nouveau nom
+                    foreach (ListBox liste in new ListBox[] { lst_Client, lst_ClientArchive, lst_RechercheClient })
+                    {
+                        int place = liste.Items.IndexOf(leJoueur);
+                        if (place >= 0)
+                            liste.Items[place] = jou.Nom;
+                    }
                     Nettoyage();
                     Lock();
                     MettreEnBlanc();
@@ -286,6 +300,7 @@ namespace AppComptable
             catch (Exception f)
             {
                 System.Diagnostics.Debug.Print("Exception lors de PutJoueursItem(): " + f.Message);
+                MessageBox.Show("Exception lors de PutJoueursItem(): " + f.Message, "Erreur");
             }
         }
 
@@ -322,7 +337,7 @@ namespace AppComptable
                 string portable = txt_Portable.Text;
                 string mail = txt_Mail.Text;
                 DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
-                decimal solde = Convert.ToDecimal(lbl_NbrsCredit.Content);
+                decimal solde = Convert.ToDecimal(jou.Solde);
                 string arch = jou.Archive = "1";
                 Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, arch);
                 jou = apiInstance.PutJoueursItem(id, leP);
@@ -334,6 +349,7 @@ namespace AppComptable
             catch (Exception f)
             {
                 System.Diagnostics.Debug.Print("Exception lors de GetByNom() et/ou PutJoueursItem(): " + f.Message);
+                MessageBox.Show("Exception lors de GetByNom() et/ou PutJoueursItem(): " + f.Message, "Erreur");
             }
         }
 
@@ -417,6 +433,7 @@ namespace AppComptable
             catch (Exception f)
             {
                 System.Diagnostics.Debug.Print("Exception lors de GetByNom(): " + f.Message);
+                adc.Close();
             }
         }
 
@@ -427,68 +444,76 @@ namespace AppComptable
 
         private void btn_RechercheClient_Click(object sender, RoutedEventArgs e)
         {                      
-            if (lst_RechercheClient.Items.IsEmpty)
+            try
             {
-                if (lst_Client.Visibility == Visibility.Visible)
+                if (lst_RechercheClient.Items.IsEmpty)
                 {
-                    thelistnorm = apiInstance.GetJoueursCollection();
-                    foreach (Joueurs j in thelistnorm)
+                    if (lst_Client.Visibility == Visibility.Visible)
                     {
-                        if (txt_Recherche.Text == j.Nom)
+                        thelistnorm = apiInstance.GetJoueursCollection();
+                        foreach (Joueurs j in thelistnorm)
                         {
-                            lst_RechercheClient.Items.Add(j.Nom);
+                            if (txt_Recherche.Text == j.Nom)
+                            {
+                                lst_RechercheClient.Items.Add(j.Nom);
+                            }
                         }
+                        stPanel_Client.Visibility = Visibility.Hidden;
+                        stPanel_ClientArchive.Visibility = Visibility.Hidden;
+                        stPanel_Recherche.Visibility = Visibility.Visible;
                     }
-                    stPanel_Client.Visibility = Visibility.Hidden;
-                    stPanel_ClientArchive.Visibility = Visibility.Hidden;
-                    stPanel_Recherche.Visibility = Visibility.Visible;
+                    else if (lst_ClientArchive.Visibility == Visibility.Visible)
+                    {
+                        thelistarchive = apiInstance.GetJoueursCollection();
+                        foreach (Joueurs j in thelistarchive)
+                        {
+                            if (txt_Recherche.Text == j.Nom)
+                            {
+                                lst_RechercheClient.Items.Add(j.Nom);
+                            }
+                        }
+                        stPanel_Client.Visibility = Visibility.Hidden;
+                        stPanel_ClientArchive.Visibility = Visibility.Hidden;
+                        stPanel_Recherche.Visibility = Visibility.Visible;
+                    }
                 }
-                else if (lst_ClientArchive.Visibility == Visibility.Visible)
+                else
                 {
-                    thelistarchive = apiInstance.GetJoueursCollection();
-                    foreach (Joueurs j in thelistarchive)
+                    lst_RechercheClient.Items.Clear();
+                    if (lst_Client.Visibility == Visibility.Visible)
                     {
-                        if (txt_Recherche.Text == j.Nom)
+                        thelistnorm = apiInstance.GetJoueursCollection();
+                        foreach (Joueurs j in thelistnorm)
                         {
-                            lst_RechercheClient.Items.Add(j.Nom);
+                            if (txt_Recherche.Text == j.Nom)
+                            {
+                                lst_RechercheClient.Items.Add(j.Nom);
+                            }
                         }
+                        stPanel_Client.Visibility = Visibility.Hidden;
+                        stPanel_ClientArchive.Visibility = Visibility.Hidden;
+                        stPanel_Recherche.Visibility = Visibility.Visible;
                     }
-                    stPanel_Client.Visibility = Visibility.Hidden;
-                    stPanel_ClientArchive.Visibility = Visibility.Hidden;
-                    stPanel_Recherche.Visibility = Visibility.Visible;
+                    else if (lst_ClientArchive.Visibility == Visibility.Visible)
+                    {
+                        thelistarchive = apiInstance.GetJoueursCollection();
+                        foreach (Joueurs j in thelistarchive)
+                        {
+                            if (txt_Recherche.Text == j.Nom)
+                            {
+                                lst_RechercheClient.Items.Add(j.Nom);
+                            }
+                        }
+                        stPanel_Client.Visibility = Visibility.Hidden;
+                        stPanel_ClientArchive.Visibility = Visibility.Hidden;
+                        stPanel_Recherche.Visibility = Visibility.Visible;
+                    }
                 }
             }
-            else
+            catch (Exception f)
             {
-                lst_RechercheClient.Items.RemoveAt(0);
-                if (lst_Client.Visibility == Visibility.Visible)
-                {
-                    thelistnorm = apiInstance.GetJoueursCollection();
-                    foreach (Joueurs j in thelistnorm)
-                    {
-                        if (txt_Recherche.Text == j.Nom)
-                        {
-                            lst_RechercheClient.Items.Add(j.Nom);
-                        }
-                    }
-                    stPanel_Client.Visibility = Visibility.Hidden;
-                    stPanel_ClientArchive.Visibility = Visibility.Hidden;
-                    stPanel_Recherche.Visibility = Visibility.Visible;
-                }
-                else if (lst_ClientArchive.Visibility == Visibility.Visible)
-                {
-                    thelistarchive = apiInstance.GetJoueursCollection();
-                    foreach (Joueurs j in thelistarchive)
-                    {
-                        if (txt_Recherche.Text == j.Nom)
-                        {
-                            lst_RechercheClient.Items.Add(j.Nom);
-                        }
-                    }
-                    stPanel_Client.Visibility = Visibility.Hidden;
-                    stPanel_ClientArchive.Visibility = Visibility.Hidden;
-                    stPanel_Recherche.Visibility = Visibility.Visible;
-                }
+                System.Diagnostics.Debug.Print("Exception lors de GetJoueursCollection(): " + f.Message);
+                MessageBox.Show("Exception lors de GetJoueursCollection(): " + f.Message, "Erreur");
             }
         }
 
@@ -572,7 +597,7 @@ namespace AppComptable
                 string portable = txt_Portable.Text;
                 string mail = txt_Mail.Text;
                 DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
-                decimal solde = Convert.ToDecimal(lbl_NbrsCredit.Content);
+                decimal solde = Convert.ToDecimal(jou.Solde);
                 string archi = jou.Archive = "0";
                 Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, archi);
                 jou = apiInstance.PutJoueursItem(id, leP);
@@ -585,6 +610,7 @@ namespace AppComptable
             catch (Exception f)
             {
                 System.Diagnostics.Debug.Print("Exception lors de GetByNom() et/ou PutJoueursItem(): " + f.Message);
+                MessageBox.Show("Exception lors de GetByNom() et/ou PutJoueursItem(): " + f.Message, "Erreur");
             }
         }
     }

@@ -42,7 +42,12 @@ namespace AppComptable
             decimal solde;
             
             decimal sold = Convert.ToDecimal(lbl_nbrSolde.Content);
-            decimal creditmont = Convert.ToDecimal(txt_nbrmontantCredit.Text);
+            decimal creditmont;
+            if (!decimal.TryParse(txt_nbrmontantCredit.Text, out creditmont))
+            {
+                MessageBox.Show("Montant du crédit incorrect !", "Erreur");
+                return;
+            }
             solde = sold + creditmont;
             lbl_nbrSolde.Content = solde;
             
@@ -51,6 +56,8 @@ namespace AppComptable
             {
                 //Appel aux API
                 res = apiInstance.GetJoueursItem(id);
+                //Le nouveau solde part du solde du serveur, pas de celui affiché
+                solde = Convert.ToDecimal(res.Solde) + creditmont;
 
                 //Les données récupéré par l'API, pour un joeur configuré par le clic du bouton        
                 string nom = res.Nom;
@@ -79,7 +86,7 @@ namespace AppComptable
                         string iJoueur = "/joueurs/" + res.Id.ToString();
 
                         //Créer l'opération
-                        Operation ope = new Operation(dat, creditmont, "crédit", "/comptables/3", iJoueur);
+                        Operation ope = new Operation(dat, creditmont, "crédit", "/comptables/" + Application.Current.Properties["idcomptable"], iJoueur);
 
                         //Envoyer
                         opeInstance.PostOperationCollection(ope);
@@ -88,16 +95,21 @@ namespace AppComptable
                     catch (Exception exc)
                     {
                         Debug.Print("Exception lors de PostOperationCollection(): " + exc.Message);
+                        //Sans opération enregistrée, on remet l'ancien solde
+                        apiInstance.PutJoueursItem(id, new Joueurs(solde: solde - creditmont));
+                        MessageBox.Show("Le crédit n'a pas pu être enregistré : " + exc.Message, "Erreur");
                     }
                 }
                 catch (Exception exc)
                 {
                     Debug.Print("Exception lors de PutJoueursItem(): " + exc.Message);
+                    MessageBox.Show("Le crédit n'a pas pu être enregistré : " + exc.Message, "Erreur");
                 }
             }
             catch (Exception exc)
             {
                 Debug.Print("Exception lors de GetJoueursItem(): " + exc.Message);
+                MessageBox.Show("Le crédit n'a pas pu être enregistré : " + exc.Message, "Erreur");
             }
             txt_nbrmontantCredit.Clear();
             Close();

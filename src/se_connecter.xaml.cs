@@ -27,7 +27,8 @@ namespace AppComptable
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
-            Button_Click(sender, e);
+            if (e.Key == Key.Enter)
+                Button_Click(sender, e);
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
@@ -67,6 +68,12 @@ namespace AppComptable
                         //si utilisateur existe, il ait un id.        
                         test = apiInstance.GetByLoginComptable(txt_login.Text).ToString();
                     }
+                    catch (System.Net.WebException exc) when ((exc.Response as System.Net.HttpWebResponse)?.StatusCode != System.Net.HttpStatusCode.NotFound)
+                    {
+                        //serveur injoignable ou en erreur : ce n'est pas un utilisateur inexistant.
+                        MessageBox.Show("Exception lors de GetByLoginComptable(): " + exc.Message, "Erreur");
+                        return;
+                    }
                     catch
                     {
                         //sinon on mets rien dans test.
@@ -82,6 +89,8 @@ namespace AppComptable
                         //Si mot de passe correct, on ouvre la fenêtre principale
                         if (pawd_mdp.Password == comptableM.Mdp)
                         {
+                            //Le comptable connecté, à qui Ajout_des_credits attribue les opérations
+                            Application.Current.Properties["idcomptable"] = comptableM.Id;
                             MainWindow w = new MainWindow();
                             w.Show();
                             Close();

@@ -33,7 +33,10 @@ namespace AppComptable.Tests
         {
             ComptableApi comptInstance = new ComptableApi();
 
-            Assert.Equal("compta", comptInstance.GetByLoginComptable("comptable").Mdp);
+            Comptable comptableM = comptInstance.GetByLoginComptable("comptable");
+            Assert.Equal("compta", comptableM.Mdp);
+            // l'id du comptable connecté, à qui Ajout_des_credits attribue les opérations
+            Assert.Equal(3, comptableM.Id);
             Assert.Throws<WebException>(() => comptInstance.GetByLoginComptable("inconnu"));
         }
 
