@@ -159,7 +159,6 @@ namespace AppComptable
                 txt_Portable.Text = jou.Portable;
                 txt_Mail.Text = jou.Mail;
                 lbl_NbrsCredit.Content = jou.Solde;
-                Operation op = new Operation();
                 List<Operation> thelistope = new List<Operation>();
                 try
                 {
@@ -168,8 +167,7 @@ namespace AppComptable
                     {
                         if (o.Idjoueurs.ToString() == "/joueurs/" + jou.Id.ToString())
                         {
-                            Operation opéra = new Operation(o.Date, o.Somme, o.Type);
-                            lstBox_Historique.Items.Add("Date de l'opération : " + opéra.Date + ", Montant de la transaction : " + opéra.Somme + ", Type de la transaction : " + opéra.Type);
+                            lstBox_Historique.Items.Add("Date de l'opération : " + o.Date + ", Montant de la transaction : " + o.Somme + ", Type de la transaction : " + o.Type);
                         }
                     }
                 }
@@ -205,7 +203,6 @@ namespace AppComptable
                 txt_Portable.Text = jou.Portable;
                 txt_Mail.Text = jou.Mail;
                 lbl_NbrsCredit.Content = jou.Solde;
-                Operation op = new Operation();
                 List<Operation> thelistope = new List<Operation>();
                 try
                 {
@@ -214,8 +211,7 @@ namespace AppComptable
                     {
                         if (o.Idjoueurs.ToString() == "/joueurs/" + jou.Id.ToString())
                         {
-                            Operation opéra = new Operation(o.Date, o.Somme, o.Type);
-                            lstBox_Historique.Items.Add("Date de l'opération : " + opéra.Date + ", Montant de la transaction : " + opéra.Somme + ", Type de la transaction : " + opéra.Type);
+                            lstBox_Historique.Items.Add("Date de l'opération : " + o.Date + ", Montant de la transaction : " + o.Somme + ", Type de la transaction : " + o.Type);
                         }
                     }
                 }
@@ -539,7 +535,6 @@ namespace AppComptable
                 txt_Portable.Text = jou.Portable;
                 txt_Mail.Text = jou.Mail;
                 lbl_NbrsCredit.Content = jou.Solde;
-                Operation op = new Operation();
                 List<Operation> thelistope = new List<Operation>();
                 try
                 {
@@ -548,8 +543,7 @@ namespace AppComptable
                     {
                         if (o.Idjoueurs.ToString() == "/joueurs/" + jou.Id.ToString())
                         {
-                            Operation opéra = new Operation(o.Date, o.Somme, o.Type);
-                            lstBox_Historique.Items.Add("Date de l'opération : " + opéra.Date + ", Montant de la transaction : " + opéra.Somme + ", Type de la transaction : " + opéra.Type);
+                            lstBox_Historique.Items.Add("Date de l'opération : " + o.Date + ", Montant de la transaction : " + o.Somme + ", Type de la transaction : " + o.Type);
                         }
                     }
                 }
