@@ -279,8 +279,8 @@ namespace AppComptable
                     string portable = txt_Portable.Text;
                     string mail = txt_Mail.Text;
                     DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
-                    Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss);
-                    jou = apiInstance.PutJoueursItem(id, leP);
+                    Joueurs joueurM = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss);
+                    jou = apiInstance.PutJoueursItem(id, joueurM);
                     //Les listes montrent le nouveau nom
                     foreach (ListBox liste in new ListBox[] { lst_Client, lst_ClientArchive, lst_RechercheClient })
                     {
@@ -335,8 +335,8 @@ namespace AppComptable
                 DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
                 decimal solde = Convert.ToDecimal(jou.Solde);
                 string arch = jou.Archive = "1";
-                Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, arch);
-                jou = apiInstance.PutJoueursItem(id, leP);
+                Joueurs joueurM = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, arch);
+                jou = apiInstance.PutJoueursItem(id, joueurM);
                 lst_ClientArchive.Items.Add(jou.Nom);
                 lst_Client.Items.Remove(jou.Nom);
                 Nettoyage();
@@ -421,8 +421,8 @@ namespace AppComptable
                 DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
                 decimal solde = Convert.ToDecimal(lbl_NbrsCredit.Content);
                 string archi = jou.Archive;
-                Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, archi);
-                adc.lbl_nbrSolde.Content = leP.Solde.ToString();
+                Joueurs joueurM = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, archi);
+                adc.lbl_nbrSolde.Content = joueurM.Solde.ToString();
 
                 adc.Id = id;
             }
@@ -593,8 +593,8 @@ namespace AppComptable
                 DateTime datenaiss = DateTime.Parse(dtPicker_DateNaissance.Text);
                 decimal solde = Convert.ToDecimal(jou.Solde);
                 string archi = jou.Archive = "0";
-                Joueurs leP = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, archi);
-                jou = apiInstance.PutJoueursItem(id, leP);
+                Joueurs joueurM = new Joueurs(nom, prenom, pseudo, mdp, adresse, ville, portable, mail, avatar, datenaiss, solde, archi);
+                jou = apiInstance.PutJoueursItem(id, joueurM);
                 lst_Client.Items.Add(jou.Nom);
                 lst_ClientArchive.Items.Remove(jou.Nom);
                 Unlock();

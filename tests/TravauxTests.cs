@@ -58,8 +58,8 @@ namespace AppComptable.Tests
         {
             string id = Creer("Lefebvre", 20m).Id.ToString();
 
-            Joueurs leP = new Joueurs("Lefebvre", "Paul", "pl", "neuf", "8 quai Est", "Nantes", "0700000000", "pl@example.org", "image.png", new DateTime(1985, 1, 2));
-            apiInstance.PutJoueursItem(id, leP);
+            Joueurs joueurM = new Joueurs("Lefebvre", "Paul", "pl", "neuf", "8 quai Est", "Nantes", "0700000000", "pl@example.org", "image.png", new DateTime(1985, 1, 2));
+            apiInstance.PutJoueursItem(id, joueurM);
 
             Joueurs jou = apiInstance.GetByNom("Lefebvre");
             Assert.Equal("Paul", jou.Prenom);
