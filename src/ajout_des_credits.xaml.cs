@@ -41,14 +41,14 @@ namespace AppComptable
 
             decimal solde;
             
-            decimal sold = Convert.ToDecimal(lbl_nbrSolde.Content);
+            decimal ancienSolde = Convert.ToDecimal(lbl_nbrSolde.Content);
             decimal creditmont;
             if (!decimal.TryParse(txt_nbrmontantCredit.Text, out creditmont))
             {
                 MessageBox.Show("Montant du crédit incorrect !", "Erreur");
                 return;
             }
-            solde = sold + creditmont;
+            solde = ancienSolde + creditmont;
             lbl_nbrSolde.Content = solde;
             
 
